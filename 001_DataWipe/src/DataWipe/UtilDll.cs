@@ -5,8 +5,6 @@ using System.Security.Cryptography;
 using System.Diagnostics;
 
 using DataWipe;
-using Aspose.Words;
-using Aspose.Words.Saving;
 
 namespace DataWipe
 {

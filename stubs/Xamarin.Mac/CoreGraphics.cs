@@ -1,0 +1,22 @@
+// Stand-in for Xamarin.Mac's CoreGraphics: only the rectangle that DataWipe passes to its views.
+namespace CoreGraphics
+{
+    public struct CGRect
+    {
+        public CGRect(double x, double y, double width, double height)
+        {
+            X = x;
+            Y = y;
+            Width = width;
+            Height = height;
+        }
+
+        public double X { get; set; }
+
+        public double Y { get; set; }
+
+        public double Width { get; set; }
+
+        public double Height { get; set; }
+    }
+}
