@@ -145,9 +145,10 @@ namespace DataWipe
 						}
 						else
 						{
-							node.State = 1;
+							node.State = 2;
 						}
 						ShowAllNodes(node, node.State);
+						ShowAllParent(node.Parent, node.State);
 						// The reload rebuilds every row so the child checkboxes show their new
 						// states.
 						outlineView.ReloadData();

@@ -20,6 +20,5 @@ namespace DataWipe
 
 		[Action ("AddButtonClick:")]
 		partial void AddButtonClick (Foundation.NSObject sender);
-
 	}
 }

@@ -84,5 +84,17 @@ namespace DataWipe.Tests
                 "\n    [x] File.png a.txt\n    [x] File.png b.txt\n", main);
             Assert.EndsWith("Files / Folders | Total Files Count | Wiped Files Count | Status\n", main);
         }
+
+        [Fact]
+        public void ACheckboxClickUpdatesItsFilesAndFolders()
+        {
+            string folder = FolderOfTwoFiles();
+            string printed = Run("click Add", folder, "click a.txt", "click " + folder, "click " + folder);
+            string[] windows = printed.Split("--- DataWipe ---");
+            string tree = "[{0}] Folder.png Selected Items\n  [{0}] Folder.png " + folder + "\n    [{1}] File.png a.txt\n    [{2}] File.png b.txt\n";
+            Assert.Contains(string.Format(tree, "-", " ", "x"), windows[3]);
+            Assert.Contains(string.Format(tree, "x", "x", "x"), windows[4]);
+            Assert.Contains(string.Format(tree, " ", " ", " "), windows[5]);
+        }
     }
 }
