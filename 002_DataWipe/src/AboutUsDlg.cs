@@ -51,7 +51,7 @@ namespace DataWipe
             {
                 // Each link opens its address with Process.Start; a failure is logged and the
                 // dialog stays open.
-                Process.Start(ConstantsDll.WEBSITE);
+                Process.Start(new ProcessStartInfo(ConstantsDll.WEBSITE) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
@@ -64,7 +64,7 @@ namespace DataWipe
         {
             try
             {
-                Process.Start(ConstantsDll.SUPPORTURL);
+                Process.Start(new ProcessStartInfo(ConstantsDll.SUPPORTURL) { UseShellExecute = true });
             }
             catch (Exception ex)
             {
@@ -77,7 +77,7 @@ namespace DataWipe
         {
             try
             {
-                Process.Start(ConstantsDll.BUYURL);
+                Process.Start(new ProcessStartInfo(ConstantsDll.BUYURL) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

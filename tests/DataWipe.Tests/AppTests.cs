@@ -96,5 +96,34 @@ namespace DataWipe.Tests
             Assert.Contains(string.Format(tree, "x", "x", "x"), windows[4]);
             Assert.Contains(string.Format(tree, " ", " ", " "), windows[5]);
         }
+
+        [Fact]
+        public void AboutLinksHandTheirAddressesToTheUrlOpener()
+        {
+            string folder = Directory.CreateTempSubdirectory().FullName;
+            string opened = Path.Combine(folder, "opened.txt");
+            string opener = Path.Combine(folder, "xdg-open");
+            File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" >> '" + opened + "'\n");
+            File.SetUnixFileMode(opener, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder + ":" + path);
+            try
+            {
+                Run("click About", "click Website", "click Support", "click Buy Now");
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+            string[] expected = { ConstantsDll.WEBSITE, ConstantsDll.SUPPORTURL, ConstantsDll.BUYURL };
+            Array.Sort(expected);
+            for (int i = 0; i < 100 && (!File.Exists(opened) || File.ReadAllLines(opened).Length < 3); i++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            string[] lines = File.ReadAllLines(opened);
+            Array.Sort(lines);
+            Assert.Equal(expected, lines);
+        }
     }
 }
