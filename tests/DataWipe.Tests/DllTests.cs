@@ -63,5 +63,64 @@ namespace DataWipe.Tests
             Assert.True(LogDll.WriteLog(line));
             Assert.EndsWith(line + Environment.NewLine, File.ReadAllText(path));
         }
+
+        /// <summary>
+        /// Runs the action with PATH holding only a folder whose WMIC, if any lines are given,
+        /// prints them.
+        /// </summary>
+        static void WithWmic(string[] lines, Action action)
+        {
+            string folder = Directory.CreateTempSubdirectory().FullName;
+            if (lines != null)
+            {
+                string wmic = Path.Combine(folder, "WMIC");
+                File.WriteAllText(wmic, "#!/bin/sh\nprintf '%s\\n' '" + string.Join("' '", lines) + "'\n");
+                File.SetUnixFileMode(wmic, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+            }
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", folder);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        [Fact]
+        public void UtilDllReadsTheValuesOfWmicLines()
+        {
+            string[] lines =
+            {
+                "OSArchitecture= 64-bit ", "BuildNumber=a=19041", "RegisteredUser=ann", @"SystemDirectory=C:\Windows\system32",
+                "Manufacturer=Acme", "Model=M=X1 ", "TotalPhysicalMemory=1024", "Modelo=a=GPU=rest", "NumeroSerie=42"
+            };
+            string os = "", bv = "", cn = "", un = "", mn = "", mi = "", mno = "", mem = "", sn = "", hid = "", p1 = "", p2 = "";
+            WithWmic(lines, () =>
+            {
+                Assert.Equal(0, UtilDll.GetMcInfoSw(ref os, ref bv, ref cn, ref un));
+                Assert.Equal(0, UtilDll.GetMcInfoHW(ref mn, ref mi, ref mno, ref mem, ref sn, ref hid));
+                Assert.Equal(0, UtilDll.GetMcInfo(ref p1, ref p2));
+            });
+            Assert.Equal(new[] { "64-bit", "19041", "ann", @"C:\Windows\system32" }, new[] { os, bv, cn, un });
+            Assert.Equal(new[] { "Acme", "", "X1", "1024", "", "" }, new[] { mn, mi, mno, mem, sn, hid });
+            Assert.Equal(new[] { "GPU", "NumeroSerie" }, new[] { p1, p2 });
+        }
+
+        [Fact]
+        public void UtilDllReturnsMinusOneWithoutWmic()
+        {
+            string a = "", b = "", c = "", d = "", e = "", f = "";
+            WithWmic(null, () =>
+            {
+                Assert.Equal(-1, UtilDll.GetMcInfo(ref a, ref b));
+                Assert.Equal(-1, UtilDll.GetMcInfoHdd(ref a, ref b));
+                Assert.Equal(-1, UtilDll.GetMcInfoSw(ref a, ref b, ref c, ref d));
+                Assert.Equal(-1, UtilDll.GetMcInfoSt(ref a));
+                Assert.Equal(-1, UtilDll.GetMcInfoHW(ref a, ref b, ref c, ref d, ref e, ref f));
+            });
+        }
     }
 }
