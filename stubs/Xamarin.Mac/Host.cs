@@ -107,7 +107,11 @@ namespace AppKit
                 };
                 controller.View.AddSubview(view);
                 list.Add(item);
-                byId[(string)element.Attribute("id")] = item;
+                string viewId = (string)element.Attribute("id");
+                if (viewId != null)
+                {
+                    byId[viewId] = item;
+                }
             }
             foreach (XElement outlet in scene.Elements("connections").Elements("outlet"))
             {
