@@ -8,15 +8,15 @@ using Foundation;
 
 namespace AppKit
 {
-    public enum NSWindowButton { CloseButton, MiniaturizeButton, ZoomButton }
+    public enum NSWindowButton { ZoomButton }
 
-    public enum NSButtonType { MomentaryLightButton, Switch }
+    public enum NSButtonType { Switch }
 
     public enum NSCellStateValue { Mixed = -1, Off = 0, On = 1 }
 
-    public enum NSLineBreakMode { ByWordWrapping, TruncatingTail }
+    public enum NSLineBreakMode { TruncatingTail }
 
-    public enum NSAlertStyle { Warning, Informational, Critical }
+    public enum NSAlertStyle { Warning, Informational }
 
     public enum NSImageName { StatusAvailable, StatusWarning }
 

@@ -21,6 +21,7 @@ namespace AppKit
         class Item
         {
             public NSView View;
+            public string Id;
             public string Outlet;
             public string Action;
             public string Segue;
@@ -90,7 +91,6 @@ namespace AppKit
             NSViewController controller = (NSViewController)Activator.CreateInstance(type, IntPtr.Zero);
             controller.View = new NSView();
             List<Item> list = new List<Item>();
-            Dictionary<string, Item> byId = new Dictionary<string, Item>();
             foreach (XElement element in scene.Descendants())
             {
                 NSView view = CreateView(element);
@@ -102,20 +102,16 @@ namespace AppKit
                 Item item = new Item
                 {
                     View = view,
+                    Id = (string)element.Attribute("id"),
                     Action = (string)connections?.Element("action")?.Attribute("selector"),
                     Segue = (string)connections?.Element("segue")?.Attribute("destination")
                 };
                 controller.View.AddSubview(view);
                 list.Add(item);
-                string viewId = (string)element.Attribute("id");
-                if (viewId != null)
-                {
-                    byId[viewId] = item;
-                }
             }
             foreach (XElement outlet in scene.Elements("connections").Elements("outlet"))
             {
-                Item item = byId[(string)outlet.Attribute("destination")];
+                Item item = list.First(i => i.Id == (string)outlet.Attribute("destination"));
                 item.Outlet = (string)outlet.Attribute("property");
                 type.GetProperty(item.Outlet, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(controller, item.View);
             }
