@@ -66,7 +66,7 @@ namespace DataWipe.Tests
 
         /// <summary>
         /// Runs the action with PATH holding only a folder whose WMIC, if any lines are given,
-        /// prints them.
+        /// prints them when asked for /value, as WMIC does, and else a table's header.
         /// </summary>
         static void WithWmic(string[] lines, Action action)
         {
@@ -74,7 +74,7 @@ namespace DataWipe.Tests
             if (lines != null)
             {
                 string wmic = Path.Combine(folder, "WMIC");
-                File.WriteAllText(wmic, "#!/bin/sh\nprintf '%s\\n' '" + string.Join("' '", lines) + "'\n");
+                File.WriteAllText(wmic, "#!/bin/sh\ncase \"$*\" in *' /value') printf '%s\\n' '" + string.Join("' '", lines) + "' ;; *) echo Header ;; esac\n");
                 File.SetUnixFileMode(wmic, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
             }
             string path = Environment.GetEnvironmentVariable("PATH");
@@ -95,18 +95,25 @@ namespace DataWipe.Tests
             string[] lines =
             {
                 "OSArchitecture= 64-bit ", "BuildNumber=a=19041", "RegisteredUser=ann", @"SystemDirectory=C:\Windows\system32",
-                "Manufacturer=Acme", "Model=M=X1 ", "TotalPhysicalMemory=1024", "Modelo=a=GPU=rest", "NumeroSerie=42"
+                "Manufacturer=Acme", "Model=M=X1 ", "TotalPhysicalMemory=1024", "FileSystem=NTFS"
             };
-            string os = "", bv = "", cn = "", un = "", mn = "", mi = "", mno = "", mem = "", sn = "", hid = "", p1 = "", p2 = "";
+            string os = "", bv = "", cn = "", un = "", mn = "", mi = "", mno = "", mem = "", sn = "", hid = "", fs = "";
+            string p1 = "", p2 = "", hddModel = "", hddCap = "";
             WithWmic(lines, () =>
             {
                 Assert.Equal(0, UtilDll.GetMcInfoSw(ref os, ref bv, ref cn, ref un));
                 Assert.Equal(0, UtilDll.GetMcInfoHW(ref mn, ref mi, ref mno, ref mem, ref sn, ref hid));
+                Assert.Equal(0, UtilDll.GetMcInfoSt(ref fs));
+            });
+            WithWmic(new[] { "Model= ST500 ", "SerialNumber=ZX1", "Size=500107862016" }, () =>
+            {
                 Assert.Equal(0, UtilDll.GetMcInfo(ref p1, ref p2));
+                Assert.Equal(0, UtilDll.GetMcInfoHdd(ref hddModel, ref hddCap));
             });
             Assert.Equal(new[] { "64-bit", "19041", "ann", @"C:\Windows\system32" }, new[] { os, bv, cn, un });
             Assert.Equal(new[] { "Acme", "", "X1", "1024", "", "" }, new[] { mn, mi, mno, mem, sn, hid });
-            Assert.Equal(new[] { "GPU", "NumeroSerie" }, new[] { p1, p2 });
+            Assert.Equal("NTFS", fs);
+            Assert.Equal(new[] { "ST500", "ZX1", "ST500", "500107862016" }, new[] { p1, p2, hddModel, hddCap });
         }
 
         [Fact]

@@ -38,11 +38,11 @@ namespace DataWipe
                 // otherwise Process.Start throws.
                 psi.UseShellExecute = false;
                 //Procesos
-                psi.Arguments = "path Win32_VideoController get Name";
+                psi.Arguments = "path Win32_DiskDrive get Model, SerialNumber /value";
 
                 psi.RedirectStandardOutput = true;
 
-                Process proc = Process.Start(psi);
+                using Process proc = Process.Start(psi);
 
                 // Output is drained line by line before WaitForExit. Waiting first could leave the
                 // child blocked on a full output pipe.
@@ -53,26 +53,21 @@ namespace DataWipe
                     outputHWmic = proc.StandardOutput.ReadLine();  
                     //Buscar la informacion que requerimos
 
-                    int index = outputHWmic.IndexOf("Modelo=");
+                    int index = outputHWmic.IndexOf("Model=");
                     if ( index != -1 )
                     {
-                        // Takes the text between the last two '=' signs: for "a=b=c" the positions
-                        // are 3 and 1, giving Substring(2, 1) = "b". With a single '=' the earlier
-                        // position is -1: "Modelo=ABC" gives Substring(0, 6) = "Modelo".
+                        // Takes the text after the last '=' sign, trimmed: "Model= ABC " gives "ABC".
                         int lastAmpPos = outputHWmic.LastIndexOf('=');
-                        int lastSessionNamePos = outputHWmic.LastIndexOf('=',lastAmpPos-1 );
-                        string val = outputHWmic.Substring(lastSessionNamePos + 1, (lastAmpPos - lastSessionNamePos - 1));
+                        string val = outputHWmic.Substring(lastAmpPos + 1).Trim();
                         param1 = val;
                     }
 
-                    int index2 = outputHWmic.IndexOf("NumeroSerie=");
+                    int index2 = outputHWmic.IndexOf("SerialNumber=");
                     if (index2 != -1)
                     {
-                        // Same rule as for Modelo: the text between the last two '=' signs of the
-                        // line.
+                        // Same rule as for Model: the text after the last '=' sign of the line.
                         int lastPos = outputHWmic.LastIndexOf('=');
-                        int prevPos = outputHWmic.LastIndexOf('=', lastPos - 1);
-                        string valor = outputHWmic.Substring(prevPos + 1, (lastPos - prevPos - 1));
+                        string valor = outputHWmic.Substring(lastPos + 1).Trim();
                         param2 = valor;
                     }
 
@@ -100,7 +95,7 @@ namespace DataWipe
         /// <returns></returns>
         public static int GetMcInfoHdd(ref string HddModel, ref string HddCap)
         {
-            // Only the first Model= and Capacity= lines are kept; later matches are ignored
+            // Only the first Model= and Size= lines are kept; later matches are ignored
             // through the flags below.
             HddModel = "";        // parametro 1
             HddCap = "";        // parametro 2
@@ -110,11 +105,11 @@ namespace DataWipe
                 psi.FileName = @"WMIC";
                 psi.UseShellExecute = false;
                 //Procesos
-                psi.Arguments = "logicaldisk where \"DeviceID = 'C:' \" get Model";
+                psi.Arguments = "diskdrive get Model, Size /value";
 
                 psi.RedirectStandardOutput = true;
 
-                Process proc = Process.Start(psi);
+                using Process proc = Process.Start(psi);
                 string outputHWmic;
                 int IdentifyStrings = 0;
                 int capacityStrings = 0;
@@ -139,7 +134,7 @@ namespace DataWipe
                         }
                     }
                     // Obtenemos la capacidad
-                    int index2 = outputHWmic.IndexOf("Capacity=");
+                    int index2 = outputHWmic.IndexOf("Size=");
                     if (index2 != -1)
                     {
                         if (capacityStrings == 0)
@@ -189,11 +184,11 @@ namespace DataWipe
                 psi.FileName = @"WMIC";
                 psi.UseShellExecute = false;
                 //Procesos
-                psi.Arguments = "os get OSArchitecture, BuildNumber, RegisteredUser, SystemDirectory";
+                psi.Arguments = "os get OSArchitecture, BuildNumber, RegisteredUser, SystemDirectory /value";
 
                 psi.RedirectStandardOutput = true;
 
-                Process proc = Process.Start(psi);
+                using Process proc = Process.Start(psi);
 
                 while (true)
                 {
@@ -269,11 +264,11 @@ namespace DataWipe
                 psi.FileName = @"WMIC";
                 psi.UseShellExecute = false;
                 //Procesos
-                psi.Arguments = @" logicaldisk where DeviceID='C:' get FileSystem";
+                psi.Arguments = @" logicaldisk where DeviceID='C:' get FileSystem /value";
 
                 psi.RedirectStandardOutput = true;
 
-                Process proc = Process.Start(psi);
+                using Process proc = Process.Start(psi);
 
                 int IdentifyStrings = 0;
                 while (true)
@@ -338,10 +333,10 @@ namespace DataWipe
                 psi.FileName = @"WMIC";
                 psi.UseShellExecute = false;
                 //Procesos
-                psi.Arguments = "computersystem get Manufacturer, Model, TotalPhysicalMemory";
+                psi.Arguments = "computersystem get Manufacturer, Model, TotalPhysicalMemory /value";
                 psi.RedirectStandardOutput = true;
 
-                Process proc = Process.Start(psi);
+                using Process proc = Process.Start(psi);
 
                 while (true)
                 {
