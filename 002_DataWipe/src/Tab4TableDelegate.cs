@@ -34,6 +34,8 @@ namespace DataWipe
 				view.Editable = false;
 				view.Cell.LineBreakMode = NSLineBreakMode.TruncatingTail;
 			}
+			// A reused cell drops the tooltip that it may have had in the path column.
+			view.ToolTip = null;
 			// Titles must match exactly; this list writes "Files / Folders" with spaces on both
 			// sides of the slash, unlike the chosen-items table.
 			switch (tableColumn.Title)
