@@ -9,13 +9,13 @@ namespace DataWipe
     /// </summary>
     public class Tab2TableDataSource : NSOutlineViewDataSource
     {
-        protected Node tdsNode;
+        protected Node rootNode;
 
 public Tab2TableDataSource() {}
 
-        public Tab2TableDataSource(Node tmpNode)
+        public Tab2TableDataSource(Node root)
         {
-			tdsNode = tmpNode;
+			rootNode = root;
 		}
 
         /// <summary>
@@ -75,7 +75,7 @@ public Tab2TableDataSource() {}
 				{
 					// The null item is asked about here as well, and the answer comes from the
 					// root node.
-					result = tdsNode.HasChildren;
+					result = rootNode.HasChildren;
 				}
 			}
 			catch (Exception ex)
@@ -89,23 +89,23 @@ public Tab2TableDataSource() {}
 
         public override NSObject GetObjectValue(NSOutlineView outlineView, NSTableColumn tableColumn, NSObject item)
         {
-			NSObject nSObject;
+			NSObject value;
 			try
 			{
 				if (item == null)
 				{
-					nSObject = (NSString)tdsNode.Name;
+					value = (NSString)rootNode.Name;
 				}
 				else
 				{
 					Node node = item as Node;
 					if (node != null)
 					{
-						nSObject = (NSString)node.Name;
+						value = (NSString)node.Name;
 					}
 					else
 					{
-						nSObject = new NSString();
+						value = new NSString();
 					}
 				}
 			}
@@ -113,9 +113,9 @@ public Tab2TableDataSource() {}
 			{
 				string str = string.Format("{0} exception caught", ex);
 				LogDll.WriteErrorLog(" " + str + " in T2TDS.GetObjectValue");
-				nSObject = (NSString)tdsNode.Name;
+				value = (NSString)rootNode.Name;
 			}
-			return nSObject;
+			return value;
 		}
 
         /// <summary>
@@ -128,7 +128,7 @@ public Tab2TableDataSource() {}
 			{
 				if (item == null)
 				{
-					result = tdsNode;
+					result = rootNode;
 				}
 				else
 				{
@@ -141,7 +141,7 @@ public Tab2TableDataSource() {}
 				LogDll.WriteErrorLog(" " + str + " in T2TDS.GetChild");
 				// On failure the root is returned instead of null so AppKit always gets an object
 				// back.
-				result = tdsNode;
+				result = rootNode;
 			}
 			return result;
 		}

@@ -55,20 +55,19 @@ namespace DataWipe
 			int result;
 			try
 			{
-				int flag = state;
-				int num = 0;
+				int differs = 0;
 				if (node.HasChildren)
 				{
-					foreach (Node node2 in node.leaf)
+					foreach (Node child in node.leaf)
 					{
-						if (flag != node2.State)
+						if (state != child.State)
 						{
-							num = 1;
+							differs = 1;
 							break;
 						}
 					}
 				}
-				result = num;
+				result = differs;
 			}
 			catch (Exception ex)
 			{
@@ -89,10 +88,10 @@ namespace DataWipe
 			{
 				if (node.HasChildren)
 				{
-					foreach (Node node2 in node.leaf)
+					foreach (Node child in node.leaf)
 					{
-						node2.State = state;
-						ShowAllNodes(node2, state);
+						child.State = state;
+						ShowAllNodes(child, state);
 					}
 				}
 			}
@@ -112,27 +111,26 @@ namespace DataWipe
 				// The cell is rebuilt on every call, so each row gets its own checkbox and click
 				// handler tied to this node.
 				node = (Node)item;
-				NSTableCellView nSTableCellView = new NSTableCellView();
-				nSTableCellView.TextField = new NSTextField(new CGRect(42f, 0f, 800f, 16f));
-				nSTableCellView.AddSubview(nSTableCellView.TextField);
-				nSTableCellView.TextField.BackgroundColor = NSColor.Clear;
-				nSTableCellView.TextField.Bordered = false;
-				nSTableCellView.TextField.Editable = false;
-				nSTableCellView.TextField.Selectable = false;
-				nSTableCellView.TextField.StringValue = node.Name;
-				nSTableCellView.TextField.ToolTip = node.Name;
-				NSButton nsbutton = new NSButton(new CGRect(5f, 0f, 16f, 16f));
-				nSTableCellView.AddSubview(nsbutton);
-				nsbutton.SetButtonType(NSButtonType.Switch);
+				NSTableCellView cellView = new NSTableCellView();
+				cellView.TextField = new NSTextField(new CGRect(42f, 0f, 800f, 16f));
+				cellView.AddSubview(cellView.TextField);
+				cellView.TextField.BackgroundColor = NSColor.Clear;
+				cellView.TextField.Bordered = false;
+				cellView.TextField.Editable = false;
+				cellView.TextField.Selectable = false;
+				cellView.TextField.StringValue = node.Name;
+				cellView.TextField.ToolTip = node.Name;
+				NSButton checkbox = new NSButton(new CGRect(5f, 0f, 16f, 16f));
+				cellView.AddSubview(checkbox);
+				checkbox.SetButtonType(NSButtonType.Switch);
 				// Mixed state is allowed so a node whose children differ can show as mixed (state
 				// 3).
-				nsbutton.AllowsMixedState = true;
-				nsbutton.State = GetNodeObjState(node);
+				checkbox.AllowsMixedState = true;
+				checkbox.State = GetNodeObjState(node);
 				try
 				{
-					nsbutton.Activated += delegate (object sender, EventArgs e)
+					checkbox.Activated += delegate (object sender, EventArgs e)
 					{
-						_ = (NSButton)sender;
 						// A click turns checked (2) into unchecked (1); unchecked or mixed becomes
 						// checked.
 						if (node.State == 1)
@@ -159,26 +157,26 @@ namespace DataWipe
 					string str = string.Format("{0} exception caught", ex);
 					LogDll.WriteErrorLog(" " + str + " in T2TD.GetView1");
 				}
-				nSTableCellView.ImageView = new NSImageView(new CGRect(22f, 0f, 16f, 16f));
-				nSTableCellView.AddSubview(nSTableCellView.ImageView);
-				string str2 = "Folder.png";
+				cellView.ImageView = new NSImageView(new CGRect(22f, 0f, 16f, 16f));
+				cellView.AddSubview(cellView.ImageView);
+				string imageName = "Folder.png";
 				// The icon is set only in the column titled "Files"; itemFlag 2 shows the file
 				// icon, anything else the folder icon.
 				if (tableColumn.Title == "Files")
 				{
 					if (node.itemFlag == 2)
 					{
-						str2 = "File.png";
+						imageName = "File.png";
 					}
-					nSTableCellView.ImageView.Image = NSImage.ImageNamed(str2);
-					nSTableCellView.TextField.StringValue = node.Name;
+					cellView.ImageView.Image = NSImage.ImageNamed(imageName);
+					cellView.TextField.StringValue = node.Name;
 				}
-				result = nSTableCellView;
+				result = cellView;
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				string str3 = string.Format("{0} exception caught", ex2);
-				LogDll.WriteErrorLog(" " + str3 + " in T2TD.GetView2");
+				string str = string.Format("{0} exception caught", ex);
+				LogDll.WriteErrorLog(" " + str + " in T2TD.GetView2");
 				result = new NSOutlineView();
 			}
 			return result;
@@ -214,12 +212,12 @@ namespace DataWipe
 			return result;
 		}
 
-        private NSCellStateValue GetNodeObjState(Node NodeObj)
+        private NSCellStateValue GetNodeObjState(Node node)
         {
 			NSCellStateValue result;
 			try
 			{
-				switch (NodeObj.State)
+				switch (node.State)
 				{
 				case 2:
 					result = NSCellStateValue.On;
