@@ -119,7 +119,7 @@ namespace App.Support
 
             for (i = 0; i < builder.Length; i += 11)
             {
-                if (builder[i] != 32)
+                if (builder[i] != ' ')
                 {
                     last_rand = random.Next("ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz".Length);
                     builder[i] = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz"[last_rand];
@@ -262,11 +262,11 @@ namespace App.Support
             {
                 if (allowPathChars)
                 {
-                    if (filePath[i] == 92) //if backslash is allowed
+                    if (filePath[i] == '\\') //if backslash is allowed
                     {
                         continue;
                     }
-                    else if (filePath[i] == 58) // if doublepoint allowed
+                    else if (filePath[i] == ':') // if colon is allowed
                     {
                         continue;
                     }
@@ -275,12 +275,12 @@ namespace App.Support
                 {
                     if (filePath[i] == invalidChars[j])
                     {
-                        return 0 != 0;
+                        return false;
                     }
                 }
             }
 
-            return 0 == 0;
+            return true;
         }
         /// <summary>
         /// Also returns defaultValue when an overridden ToString throws.
