@@ -49,7 +49,7 @@ namespace App.Support
             {
                 using (Stream stream = currentAssembly.GetManifestResourceStream(resourceName))
                 {
-                    byte[] content = ResourceReader.c5c8ba71afaf5521b4cdba8baaf3408f3(97L, stream);
+                    byte[] content = ResourceReader.ReadBytes(97L, stream);
                     return Assembly.Load(content);
                 }
             }

@@ -14,8 +14,8 @@ namespace App.Support
             random = new Random();
         }
         /// <summary>
-        /// Null or empty input gives "". The StringLookup(192) separator is appended only when the
-        /// path does not already end with it, so repeated calls add it once.
+        /// Null or empty input gives "". The StringLookup.GetString(192) separator is appended only
+        /// when the path does not already end with it, so repeated calls add it once.
         /// </summary>
         static public string EnsureTrailingBackslash(string path)
         {
@@ -26,13 +26,13 @@ namespace App.Support
             }
 
 
-            if (GetRight(path, 1) == StringLookup.c606683eb6dc52aee8f01bbcd9e9ae353(192))
+            if (GetRight(path, 1) == StringLookup.GetString(192))
             {
                 result = path;
             }
             else
             {
-                result = path + StringLookup.c606683eb6dc52aee8f01bbcd9e9ae353(192);
+                result = path + StringLookup.GetString(192);
             }
 
             return result;
@@ -169,7 +169,7 @@ namespace App.Support
             string decimals = "0.00";
             if (size < 1024) // Bytes
             {
-                text = size.ToString(StringLookup.c606683eb6dc52aee8f01bbcd9e9ae353(5157)) + SizeFormat.ByteUnit;
+                text = size.ToString(StringLookup.GetString(5157)) + SizeFormat.ByteUnit;
             }
             else if (size < 1048576) // kB
             {
@@ -177,25 +177,25 @@ namespace App.Support
                 // unchanged.
                 decimals = decimals.PadRight(SizeFormat.ByteWidth + 2, '0');
                 double kilobytes = size / 1024.0;
-                text = kilobytes.ToString(StringLookup.c606683eb6dc52aee8f01bbcd9e9ae353(5157) + decimals) + SizeFormat.KilobyteUnit;
+                text = kilobytes.ToString(StringLookup.GetString(5157) + decimals) + SizeFormat.KilobyteUnit;
             }
             else if (size < 1073741824) // MB
             {
                 decimals = decimals.PadRight(SizeFormat.KilobyteWidth + 2, '0');
                 double megabytes = size / 1024.0 / 1024.0;
-                text = megabytes.ToString(StringLookup.c606683eb6dc52aee8f01bbcd9e9ae353(5157) + decimals) + SizeFormat.MegabyteUnit;
+                text = megabytes.ToString(StringLookup.GetString(5157) + decimals) + SizeFormat.MegabyteUnit;
             }
             else if (size < 1099511627776) // GB
             {
                 decimals = decimals.PadRight(SizeFormat.MegabyteWidth + 2, '0');
                 double gigabytes = size / 1024.0 / 1024.0 / 1024.0;
-                text = gigabytes.ToString(StringLookup.c606683eb6dc52aee8f01bbcd9e9ae353(5157) + decimals) + SizeFormat.GigabyteUnit;
+                text = gigabytes.ToString(StringLookup.GetString(5157) + decimals) + SizeFormat.GigabyteUnit;
             }
             else
             {
                 decimals = decimals.PadRight(SizeFormat.GigabyteWidth + 2, '0');
                 double terabytes = size / 1024.0 / 1024.0 / 1024.0 / 1024.0;
-                text = terabytes.ToString(StringLookup.c606683eb6dc52aee8f01bbcd9e9ae353(5157) + decimals) + SizeFormat.TerabyteUnit;
+                text = terabytes.ToString(StringLookup.GetString(5157) + decimals) + SizeFormat.TerabyteUnit;
             }
 
             return text;
@@ -314,7 +314,7 @@ namespace App.Support
             }
 
 
-            if (GetRight(path, 1) != StringLookup.c606683eb6dc52aee8f01bbcd9e9ae353(192))
+            if (GetRight(path, 1) != StringLookup.GetString(192))
             {
                 result = path;
             }

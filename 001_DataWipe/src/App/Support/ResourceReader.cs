@@ -8,7 +8,7 @@ namespace App.Support
     /// </summary>
     static class ResourceReader
     {
-        internal static byte[] c5c8ba71afaf5521b4cdba8baaf3408f3(long key, Stream stream)
+        internal static byte[] ReadBytes(long key, Stream stream)
         {
             throw new NotSupportedException("The resource is hidden and not decoded here.");
         }

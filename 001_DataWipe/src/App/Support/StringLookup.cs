@@ -8,7 +8,7 @@ namespace App.Support
     /// </summary>
     static class StringLookup
     {
-        internal static string c606683eb6dc52aee8f01bbcd9e9ae353(int id)
+        internal static string GetString(int id)
         {
             throw new NotSupportedException("String " + id + " is hidden and not decoded here.");
         }
