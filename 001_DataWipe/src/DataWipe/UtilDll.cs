@@ -1,10 +1,5 @@
-using Microsoft.Win32;
 using System;
-using System.IO;
-using System.Security.Cryptography;
 using System.Diagnostics;
-
-using DataWipe;
 
 namespace DataWipe
 {
@@ -21,15 +16,15 @@ namespace DataWipe
         /// <summary>
         /// Metodo para obtener datos del equipo mediante WMIC
         /// </summary>
-        /// <param name="param1"></param>
-        /// <param name="param2"></param>
+        /// <param name="DiskModel"></param>
+        /// <param name="DiskSerial"></param>
         /// <returns></returns>
-        public static int GetMcInfo(ref string param1, ref string param2)
+        public static int GetMcInfo(ref string DiskModel, ref string DiskSerial)
         {
             // Outputs are cleared before the try, so they are empty whenever no line matches or
             // the method fails.
-            param1 = "";        // parametro 1
-            param2 = "";        // parametro 2
+            DiskModel = "";     // Modelo del disco
+            DiskSerial = "";    // Numero serial del disco
             try
             {
                 ProcessStartInfo psi = new ProcessStartInfo();
@@ -57,9 +52,9 @@ namespace DataWipe
                     if ( index != -1 )
                     {
                         // Takes the text after the last '=' sign, trimmed: "Model= ABC " gives "ABC".
-                        int lastAmpPos = outputHWmic.LastIndexOf('=');
-                        string val = outputHWmic.Substring(lastAmpPos + 1).Trim();
-                        param1 = val;
+                        int lastPos = outputHWmic.LastIndexOf('=');
+                        string val = outputHWmic.Substring(lastPos + 1).Trim();
+                        DiskModel = val;
                     }
 
                     int index2 = outputHWmic.IndexOf("SerialNumber=");
@@ -68,7 +63,7 @@ namespace DataWipe
                         // Same rule as for Model: the text after the last '=' sign of the line.
                         int lastPos = outputHWmic.LastIndexOf('=');
                         string valor = outputHWmic.Substring(lastPos + 1).Trim();
-                        param2 = valor;
+                        DiskSerial = valor;
                     }
 
                     // End of stream is tested after parsing, so the last line read is still
@@ -97,8 +92,8 @@ namespace DataWipe
         {
             // Only the first Model= and Size= lines are kept; later matches are ignored
             // through the flags below.
-            HddModel = "";        // parametro 1
-            HddCap = "";        // parametro 2
+            HddModel = "";        // Modelo
+            HddCap = "";        // Capacidad
             try
             {
                 ProcessStartInfo psi = new ProcessStartInfo();
